@@ -128,7 +128,7 @@ namespace MainActCls
             this.ActChgSize(fmt);
 		
 			//画像の保存
-			this.CreateImage(NewFileName);
+			retcode = this.CreateImage(NewFileName);
 
             return retcode;
         }
