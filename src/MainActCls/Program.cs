@@ -161,10 +161,10 @@ namespace MainActCls
 					thIFO[i] = new Thread(new ParameterizedThreadStart(this.SetBitInf));
 					break;
 				case 2:
-					thIFO[i] = new Thread(new ParameterizedThreadStart(this.SetBitInf2));
+					thIFO[i] = new Thread(new ParameterizedThreadStart(this.SetBitInf3));
 					break;
 				case 3:
-					thIFO[i] = new Thread(new ParameterizedThreadStart(this.SetBitInf3));
+					thIFO[i] = new Thread(new ParameterizedThreadStart(this.SetBitInf2));
 					break;
 				case 4:
 				case 6:
@@ -398,7 +398,7 @@ namespace MainActCls
 
                     }
                     // If every weight was 0, which can happen in mode 6 or when the footprint lies
-                    // off the image, WP stays 0 and the pixel comes out as transparent black.
+                    // off the image, WP stays 0 and the pixel comes out as black.
                     if (WS != 0)
                     {
                         for (k = 0; k < 4; k++)
@@ -411,8 +411,9 @@ namespace MainActCls
                     if (WP[2] > 255) { WP[2] = 255; }
                     if (WP[3] > 255) { WP[3] = 255; }
 
-                    // Without alpha WP[0] is 0, but FromArgb(0, ...) then writes zero alpha.
+                    // Without alpha the pixel is written opaque, as the other workers do.
                     // Values are clamped only above 255 because the weights are never negative.
+                    if (AlphaFlg == 0) { WP[0] = 255; }
                     WriteImageInf(i, j, Color.FromArgb((int)WP[0], (int)WP[1], (int)WP[2], (int)WP[3]));
                 }
 

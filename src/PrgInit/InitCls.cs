@@ -85,11 +85,12 @@ namespace PrgInit
                     }
                     //出力ファイルが指定されていないとき
                     if(OutputFilePath == ""){
-                        // Builds "N_name" beside the input, for example dir\1_test.bmp, then
-                        // dir\2_test.bmp, and takes the first name that does not exist yet.
+                        // Builds "N_name" beside the input, for example dir/1_test.bmp, then
+                        // dir/2_test.bmp, with the platform's separator, and takes the first name
+                        // that does not exist yet.
                         for(i=1;i<10000;i++){
-                            OutputFilePath = System.IO.Path.GetDirectoryName(InputFilePath) ;
-                            OutputFilePath +="\\";
+                            OutputFilePath = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(InputFilePath)) ;
+                            OutputFilePath +=System.IO.Path.DirectorySeparatorChar;
                             OutputFilePath +=Convert.ToString(i);
                             OutputFilePath +="_";
                             OutputFilePath +=System.IO.Path.GetFileName(InputFilePath);
