@@ -126,6 +126,13 @@ namespace syukusyonano.Tests
                 Assert.True(lanczos3.GetPixel(8, 5).R > 0);
             using (Bitmap lanczos2 = Convert(edge, "/SCALE", "50", "/MODE", "5"))
                 Assert.Equal(0, lanczos2.GetPixel(8, 5).R);
+
+            // A 2x2 image is narrower than the window, so the mirrored taps are held inside it.
+            string tiny = MakeImage("tiny.bmp", 2, 2, (x, y) => White);
+            string output = Path.Combine(Dir, "tiny_out.bmp");
+            Run("/PATH", tiny, "/TO", output, "/SCALE", "50", "/MODE", "1");
+            using (Bitmap result = Load(output))
+                Assert.InRange(result.GetPixel(0, 0).R, 254, 255);
         }
 
         [Fact]

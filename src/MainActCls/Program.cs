@@ -27,9 +27,9 @@ namespace MainActCls
         public struct SYSTEM_INFO{
             public uint dwOemId;
             public uint dwPageSize;
-            public uint lpMinimumApplicationAddress;
-            public uint lpMaximumApplicationAddress;
-            public uint dwActiveProcessorMask;
+            public IntPtr lpMinimumApplicationAddress;
+            public IntPtr lpMaximumApplicationAddress;
+            public UIntPtr dwActiveProcessorMask;
             public uint dwNumberOfProcessors;
             public uint dwProcessorType;
             public uint dwAllocationGranularity;
@@ -106,6 +106,7 @@ namespace MainActCls
                      newy = newsizey;
                      break;
                 default:
+                     bitmap.Dispose();
                      retcode =-1;
                      return retcode;
             }
@@ -195,10 +196,12 @@ namespace MainActCls
 			//画像ファイルの作成
 			try{
 				// Saves in the input's container format, so the output type follows the source
-				// file and not the output extension.
-				NewBitmap.Save(NewFileName, this.bitmap.RawFormat);
-				NewBitmap.Dispose();
+				// file and not the output extension. The source is released first, so the output
+				// may overwrite the input file.
+				ImageFormat RawFormat = this.bitmap.RawFormat;
 				bitmap.Dispose();
+				NewBitmap.Save(NewFileName, RawFormat);
+				NewBitmap.Dispose();
 			}catch {
 				System.Console.Write("画像ファイルの作成に失敗しました");
 				retcode =-1;
@@ -667,11 +670,11 @@ namespace MainActCls
                         Wx = System.Math.Abs(ix - fx) / IdxX;
 
                         // Taps outside the image are mirrored to the other side of the center
-                        // pixel; Wx still uses the unmirrored distance, so the weight stays as
-                        // computed.
+                        // pixel, and held at the edge where the image is too small for that; Wx
+                        // still uses the unmirrored distance, so the weight stays as computed.
                         if (ix < 0 || ix >= orgx)
                         {//画像の外周部分の処理
-                            ix = ixpos - k;
+                            ix = System.Math.Min(System.Math.Max(ixpos - k, 0), orgx - 1);
                         }
                         if (Wx == 0)
                         {
@@ -694,7 +697,7 @@ namespace MainActCls
                             ItemY = ItemP;
                             iy = iypos + (int)Wy;
                             if(iy<0 || iy >= orgy){
-                                iy = iypos - (int)Wy;
+                                iy = System.Math.Min(System.Math.Max(iypos - (int)Wy, 0), orgy - 1);
                             }
 
                             ypos = System.Math.Abs(iy - fy) / IdxY;
