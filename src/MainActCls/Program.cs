@@ -159,20 +159,20 @@ namespace MainActCls
 				// to Lanczos.
 				case 1:
 				case 5:
-					thIFO[i] = new Thread(new ParameterizedThreadStart(this.SetBitInf));
+					thIFO[i] = new Thread(new ParameterizedThreadStart(this.SetBitInfLanczos));
 					break;
 				case 2:
-					thIFO[i] = new Thread(new ParameterizedThreadStart(this.SetBitInf3));
+					thIFO[i] = new Thread(new ParameterizedThreadStart(this.SetBitInfBiCubic));
 					break;
 				case 3:
-					thIFO[i] = new Thread(new ParameterizedThreadStart(this.SetBitInf2));
+					thIFO[i] = new Thread(new ParameterizedThreadStart(this.SetBitInfBiLinear));
 					break;
 				case 4:
 				case 6:
-					thIFO[i] = new Thread(new ParameterizedThreadStart(this.SetBitInf4));
+					thIFO[i] = new Thread(new ParameterizedThreadStart(this.SetBitInfAreaAverage));
 					break;
 				default:
-					thIFO[i] = new Thread(new ParameterizedThreadStart(this.SetBitInf));
+					thIFO[i] = new Thread(new ParameterizedThreadStart(this.SetBitInfLanczos));
 					break;
 				}
 				if(i == this.CoreNum-1){
@@ -270,7 +270,7 @@ namespace MainActCls
             return retcode;
         }
         //面積平均法
-        private void SetBitInf4(object PosObj)
+        private void SetBitInfAreaAverage(object PosObj)
         {
             double IdxX, IdxY, Wx, Wy, WS;
             int y, i, j;
@@ -423,7 +423,7 @@ namespace MainActCls
             }
         }
         //バイキュービック法
-        private void SetBitInf3(object PosObj)
+        private void SetBitInfBiCubic(object PosObj)
         {
             int x, y, i, j, k;
             PosInf TmpPosInf;
@@ -545,7 +545,7 @@ namespace MainActCls
             }
         }
         //bi-Linear
-        private void SetBitInf2(object PosObj)
+        private void SetBitInfBiLinear(object PosObj)
         {
             int x, y, k;
             PosInf TmpPosInf;
@@ -616,7 +616,7 @@ namespace MainActCls
             }
         }
         //Lanzos関数
-        private void SetBitInf(object PosObj)
+        private void SetBitInfLanczos(object PosObj)
         {
             double dt1, dt2;
             int i, j, k, ix, iy;
