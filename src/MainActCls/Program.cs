@@ -98,8 +98,8 @@ namespace MainActCls
                      scaley = newscaley;
                      // Rounds to the nearest pixel, for example 333 px at 50% gives (int)(166.5 +
                      // 0.5) = 167.
-                     newx = (int)((float)orgx * newscalex / 100 + 0.5);
-                     newy = (int)((float)orgy * newscaley / 100 + 0.5);
+                     newx = (int)(orgx * newscalex / 100 + 0.5);
+                     newy = (int)(orgy * newscaley / 100 + 0.5);
                      break;
                 case 2:      //縦横サイズ指定
                      newx = newsizex;
@@ -112,8 +112,8 @@ namespace MainActCls
             }
             // The scale is recomputed from the rounded size so the filters map output pixels
             // exactly onto the source; 167/333 ≈ 0.5015 rather than 0.5.
-            scalex = (double)newx/(double)orgx;
-            scaley = (double)newy/(double)orgy;
+            scalex = (double)newx/orgx;
+            scaley = (double)newy/orgy;
             //出力画像
             NewBitmap = new System.Drawing.Bitmap(newx,newy);
 
@@ -624,7 +624,6 @@ namespace MainActCls
             int ixpos, iypos;
             double[] dPos;
             double WP;
-            double PAI = 3.141592653589793;
             double ItemP, ItemY;
             double Wx, Wy, ypos;
             int MinX, MinY, MaxX, MaxY;
@@ -633,8 +632,8 @@ namespace MainActCls
             int Wt, Wty;
             double dItem = 0;
 
-            IdxX = (double)1 / scalex;
-            IdxY = (double)1 / scaley;
+            IdxX = 1 / scalex;
+            IdxY = 1 / scaley;
             SetPos = (PosInf)PosObj;
             MinX = SetPos.MinX;
             MaxX = SetPos.MaxX;
@@ -682,7 +681,7 @@ namespace MainActCls
                         }
                         else if (Wx < LanIdx)
                         {
-                            dt1 = Wx * PAI;
+                            dt1 = Wx * System.Math.PI;
                             // sinc(x)·sinc(x/L) written out with x = π·distance; Wx==0 is handled
                             // separately to avoid 0/0.
                             ItemP = System.Math.Sin(dt1) * System.Math.Sin(dt1 / LanIdx) / (dt1 * (dt1 / LanIdx));
@@ -706,7 +705,7 @@ namespace MainActCls
                             }
                             else if (ypos < LanIdx)
                             {
-                                dt2 = ypos * PAI;
+                                dt2 = ypos * System.Math.PI;
                                 ItemY = ItemY * System.Math.Sin(dt2) * System.Math.Sin(dt2 / LanIdx) / (dt2 * (dt2 / LanIdx));
                             }
                             else
