@@ -446,7 +446,7 @@ namespace MainActCls
             MaxX = TmpPosInf.MaxX;
             MinY = TmpPosInf.MinY;
             MaxY = TmpPosInf.MaxY;
-            double Wk, Wy;
+            double Wx, Wy;
             int xtmp, ytmp;
             double[] dPos = new double[4];
 
@@ -474,16 +474,16 @@ namespace MainActCls
                             {
                                 ix = xtmp + i;
                                 iy = ytmp + j;
-                                Wk = System.Math.Abs(ix - xpos);
+                                Wx = System.Math.Abs(ix - xpos);
                                 Wy = System.Math.Abs(iy - ypos);
                                 SetValue = 0;
-                                if (Wk <= 1)
+                                if (Wx <= 1)
                                 {
-                                    SetValue = 1 - sc[0] * Wk * Wk + sc[1] * Wk * Wk * Wk;
+                                    SetValue = 1 - sc[0] * Wx * Wx + sc[1] * Wx * Wx * Wx;
                                 }
-                                else if (Wk <= 2)
+                                else if (Wx <= 2)
                                 {
-                                    SetValue = sc[2] + sc[3] * Wk - sc[4] * Wk * Wk + a * Wk * Wk * Wk;
+                                    SetValue = sc[2] + sc[3] * Wx - sc[4] * Wx * Wx + a * Wx * Wx * Wx;
                                 }
                                 else
                                 {
